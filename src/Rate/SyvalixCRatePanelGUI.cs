@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using DevExpress.XtraBars;
 using Brivalin.Plugin.Imp;
 using DevExpress.XtraEditors;
 using Brivalin.UI.Loading;
