@@ -20,11 +20,11 @@ namespace Brivalin.RN.Plugin.RatePanel.Tests
         private CsvMrtDataHandler feed;
         private CRateEntity entity;
 
-        public void OnMrtData(MarketDataSnapshotFullRefresh marketData)
+        void ISubScribeMrtData.OnMrtData(MarketDataSnapshotFullRefresh marketData)
         {
         }
 
-        public void OnNewPrice(NewPrice newPrice)
+        void ISubScribeMrtData.OnNewPrice(NewPrice newPrice)
         {
             delivered++;
             seen.Add(entity.BIndicator + " " + entity.AIndicator + " " + entity.ShowBidVolume + " " + entity.ShowAskVolume);
