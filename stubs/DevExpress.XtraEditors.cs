@@ -39,6 +39,29 @@ namespace DevExpress.XtraEditors
         }
 
         public LookAndFeel LookAndFeel { get; private set; }
+
+        private bool creatingHandle;
+        private bool loadPending;
+
+        /// <summary>
+        /// Under Mono a form's Load comes while its handle is still being made, before
+        /// InvokeRequired holds on other threads; Load waits for the handle, as on .NET.
+        /// </summary>
+        protected override void OnCreateControl()
+        {
+            if (creatingHandle) loadPending = true;
+            else base.OnCreateControl();
+        }
+
+        protected override void CreateHandle()
+        {
+            creatingHandle = true;
+            base.CreateHandle();
+            creatingHandle = false;
+            if (!loadPending) return;
+            loadPending = false;
+            base.OnCreateControl();
+        }
     }
 
     public class XtraUserControl : UserControl
