@@ -20,27 +20,16 @@ namespace Brivalin.Plugin.Imp
         public ToolStripMenuItem mnEdit = new ToolStripMenuItem();
         public ToolStripMenuItem mnView = new ToolStripMenuItem();
         public ToolStripMenuItem mnTab = new ToolStripMenuItem();
-        private bool creatingHandle;
-        private bool loadPending;
+        private readonly HandleGate gate = new HandleGate();
 
-        /// <summary>
-        /// Under Mono a control's Load comes while its handle is still being made, before
-        /// InvokeRequired holds on other threads; the view's Load waits for the handle, as on .NET.
-        /// </summary>
         protected override void OnCreateControl()
         {
-            if (creatingHandle) loadPending = true;
-            else base.OnCreateControl();
+            gate.OnCreateControl(base.OnCreateControl);
         }
 
         protected override void CreateHandle()
         {
-            creatingHandle = true;
-            base.CreateHandle();
-            creatingHandle = false;
-            if (!loadPending) return;
-            loadPending = false;
-            base.OnCreateControl();
+            gate.CreateHandle(base.CreateHandle, base.OnCreateControl);
         }
     }
 }

@@ -40,27 +40,43 @@ namespace DevExpress.XtraEditors
 
         public LookAndFeel LookAndFeel { get; private set; }
 
-        private bool creatingHandle;
-        private bool loadPending;
+        private readonly HandleGate gate = new HandleGate();
 
-        /// <summary>
-        /// Under Mono a form's Load comes while its handle is still being made, before
-        /// InvokeRequired holds on other threads; Load waits for the handle, as on .NET.
-        /// </summary>
         protected override void OnCreateControl()
         {
-            if (creatingHandle) loadPending = true;
-            else base.OnCreateControl();
+            gate.OnCreateControl(base.OnCreateControl);
         }
 
         protected override void CreateHandle()
         {
+            gate.CreateHandle(base.CreateHandle, base.OnCreateControl);
+        }
+    }
+
+    /// <summary>
+    /// Under Mono a control's Load comes while its handle is still being made, before
+    /// InvokeRequired holds on other threads; the gate holds Load back until the handle is made,
+    /// as on .NET.
+    /// </summary>
+    internal class HandleGate
+    {
+        private bool creatingHandle;
+        private bool loadPending;
+
+        public void OnCreateControl(Action raise)
+        {
+            if (creatingHandle) loadPending = true;
+            else raise();
+        }
+
+        public void CreateHandle(Action create, Action raise)
+        {
             creatingHandle = true;
-            base.CreateHandle();
+            create();
             creatingHandle = false;
             if (!loadPending) return;
             loadPending = false;
-            base.OnCreateControl();
+            raise();
         }
     }
 
