@@ -173,7 +173,7 @@ namespace Brivalin.RN.Plugin.RatePanel.Rate
                 ccy.Symbol = str;
                 ccy.Theorder = i.ToString();
                 ccy.TradingStyle = "F";
-                ccy.Updatetime = DateTime.Now.ToString("yyyyMMddhhmmss");
+                ccy.Updatetime = DateTime.Now.ToString("yyyyMMddHHmmss");
                 i++;
                 rlist.Add(ccy);
             }
