@@ -193,15 +193,12 @@ namespace DevExpress.XtraEditors.Controls
     }
 
     /// <summary>
-    /// A button of an editor, of one of the predefined kinds.
+    /// A button of an editor, of one of the predefined kinds; the stand-in draws none.
     /// </summary>
     public class EditorButton
     {
         public EditorButton(ButtonPredefines kind)
         {
-            Kind = kind;
         }
-
-        public ButtonPredefines Kind { get; private set; }
     }
 }

@@ -43,18 +43,17 @@ namespace Galvefen.Foundation.Condition
     public class ConditionInfo
     {
         /// <summary>
-        /// The last argument is kept for the callers' signature; this stand-in does not use it.
+        /// The operator (Equal is the only one) and the last argument are kept for the callers'
+        /// signature; this stand-in does not use them.
         /// </summary>
         public ConditionInfo(string field, object value, ConditionOperator op, bool unused)
         {
             Field = field;
             Value = value;
-            Operator = op;
         }
 
         public string Field { get; private set; }
         public object Value { get; private set; }
-        public ConditionOperator Operator { get; private set; }
     }
 
     /// <summary>
