@@ -61,6 +61,10 @@ namespace Brivalin.RN.Plugin.RatePanel.Tests
             dialog.LookAndFeel.ActiveSkinName = "Office Dark";
             Assert.Equal(Color.White, Ui.Find<LabelControl>(dialog, "labelControl2").ForeColor);
 
+            Ui.Find<ListBoxControl>(dialog, "lbSelect").SelectedIndex = -1;
+            Click(dialog, "btnDown");
+            Assert.Equal(new[] { "EUR/GBP", "USD/JPY" }, Items(dialog, "lbSelect"));
+
             Ui.Find<ListBoxControl>(dialog, "lbSymbol").SelectedItem = "AUD/USD";
             Click(dialog, "btnRight");
             Ui.Find<ListBoxControl>(dialog, "lbSelect").SelectedItem = "AUD/USD";

@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Brivalin.Common;
 using Brivalin.RN.Plugin.RatePanel.Rate;
@@ -28,6 +30,9 @@ namespace Brivalin.RN.Plugin.RatePanel.Tests
                 view.Dock = DockStyle.Fill;
                 window.Controls.Add(view);
                 window.Show();
+                // Aggregation before the first rebuild has built any entity.
+                Ui.Find<SimpleButton>(view, "simpleButton1").PerformClick();
+                Ui.Find<SimpleButton>(view, "simpleButton1").PerformClick();
                 FlyUserControl area = Ui.Find<FlyUserControl>(view, "flowLayoutPanel1");
                 Ui.PumpUntil(() => tiles(area).Length == 2);
                 Assert.Equal(new[] { "EUR/USD", "USD/JPY" }, tiles(area).Select(t => t.SymbolCode));
@@ -46,6 +51,9 @@ namespace Brivalin.RN.Plugin.RatePanel.Tests
                 Ui.PumpUntil(() => tiles(area).Select(t => t.SymbolCode).SequenceEqual(new[] { "USD/JPY", "GBP/USD" }));
 
                 NewPriceKept(old);
+                // The view holds on to the shown tiles alone.
+                object held = typeof(SyvalixCRatePanelGUI).GetField("CRatePanels", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(view);
+                Assert.Equal(area.Controls2.Cast<CRatePanel>(), (IEnumerable<CRatePanel>)held);
 
                 Ui.Find<SimpleButton>(view, "simpleButton1").PerformClick();
                 Assert.All(tiles(area), t => Assert.True(t.Aggregated));

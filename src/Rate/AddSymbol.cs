@@ -118,8 +118,8 @@ namespace Brivalin.RN.Plugin.RatePanel.Rate
         }
 
         /// <summary>
-        /// Runs on the UI thread via Invoke. It replaces the items of cbe and takes each one out of
-        /// lbSymbol, so a symbol sits in only one list.
+        /// Runs on the UI thread via Invoke. It replaces the items of cbe, handing the replaced ones
+        /// back to lbSymbol, and takes each new one out of lbSymbol, so a symbol sits in only one list.
         /// </summary>
         private void setComboxData(ListBoxControl cbe, List<string> data)
         {
@@ -129,6 +129,8 @@ namespace Brivalin.RN.Plugin.RatePanel.Rate
             }
             else
             {
+                foreach (string s in cbe.Items)
+                    this.lbSymbol.Items.Add(s);
                 cbe.Items.Clear();
                 foreach(string s in data)
                 {
@@ -332,8 +334,8 @@ namespace Brivalin.RN.Plugin.RatePanel.Rate
         {
             string str = this.lbSelect.SelectedValue as string;
             int index = this.lbSelect.SelectedIndex;
-            // The last item cannot move further down.
-            if (index + 1 < this.lbSelect.Items.Count)
+            // The last item cannot move further down, and -1 means nothing is selected.
+            if (index >= 0 && index + 1 < this.lbSelect.Items.Count)
             {
                 this.lbSelect.Items.RemoveAt(index);
                 this.lbSelect.Items.Insert(index + 1, str);

@@ -37,7 +37,7 @@ namespace Brivalin.RN.Plugin.RatePanel.Rate
         }
         #endregion
         #region 全局变量
-        public List<CRateEntity> CRateEntitys { get; set; }
+        public List<CRateEntity> CRateEntitys { get; set; } = new List<CRateEntity>();
         List<CRatePanel> CRatePanels = new List<CRatePanel>();
         private List<Symbol> symbols = new List<Symbol>();
         /// <summary>
@@ -106,7 +106,7 @@ namespace Brivalin.RN.Plugin.RatePanel.Rate
         /// <returns></returns>
         private void initCRateEntitys()
         {
-            // Any exception while rebuilding is swallowed. Whatever tiles were already placed stay
+            // Any exception while rebuilding is logged. Whatever tiles were already placed stay
             // on screen.
             try
             {
@@ -125,6 +125,7 @@ namespace Brivalin.RN.Plugin.RatePanel.Rate
                     CRateEntitys = GetCRatePanelEntitys(symbols);
                     foreach (CRatePanel item in CRatePanels)
                         item.unSubscribePrice();
+                    CRatePanels.Clear();
                     if (CRateEntitys != null)
                     {
                         foreach (var item in CRateEntitys)
@@ -139,8 +140,9 @@ namespace Brivalin.RN.Plugin.RatePanel.Rate
                     flowLayoutPanel1.Init();
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                LogHelper.Error(ex.Message);
             }
 
         }

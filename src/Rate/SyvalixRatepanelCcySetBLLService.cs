@@ -46,8 +46,8 @@ namespace Brivalin.RN.Plugin.RatePanel.Rate
         }
 
         /// <summary>
-        /// Writes the given rows as a batch update limited to the account. Nothing is returned and
-        /// exceptions are only logged, so callers get no signal of success or failure.
+        /// Writes the given rows as a batch update limited to the account. A failed result check or
+        /// an exception is logged and thrown to the caller.
         /// </summary>
         public void update(string account, List<SyvalixRatepanelCcySet> rateTale)
         {
@@ -58,14 +58,13 @@ namespace Brivalin.RN.Plugin.RatePanel.Rate
                 condition.TableName = "SyvalixRatepanelCcySet";
                 condition.AndCondition(new ConditionInfo("Account", account, ConditionOperator.Equal, false));
                 GalvefenMsg<List<SyvalixRatepanelCcySet>> result = ISyvalixRatepanelCcySetDALServer.UpdateBatch(rateTale, condition);
-                if (WebServicesHelper.CheckResult(result.Header, true))
-                {
-
-                }
+                if (!WebServicesHelper.CheckResult(result.Header, true))
+                    throw new Exception(result.Header.ErrorMessage);
             }
             catch (Exception ex)
             {
                 LogHelper.Error(ex.Message);
+                throw;
             }
 
         }
