@@ -40,15 +40,12 @@ namespace Brivalin.RN.Plugin.RatePanel.Rate
 
         private void cRate1_ClickDeal(string obj)
         {
-            NewOrderSingle newOrderSingle = new NewOrderSingle();
-
-            OrderUtil.Open(this, newOrderSingle);
+            OrderUtil.Open(this, new NewOrderSingle());
         }
 
         private string getPriceParas()
         {
-            string topic = TopicUtils.getTopic("BRIVALIN", cRate1.CRateEntity.SymbolCode,"","SPOT");
-            return topic;
+            return TopicUtils.getTopic("BRIVALIN", cRate1.CRateEntity.SymbolCode,"","SPOT");
         }
         /// <summary>
         /// Releases the same topic that disposal releases.
@@ -66,8 +63,6 @@ namespace Brivalin.RN.Plugin.RatePanel.Rate
 
         public void OnMrtData(MarketDataSnapshotFullRefresh marketData)
         {
-            MarketDataSnapshotFullRefresh marketDataSnapshotFullRefresh = new MarketDataSnapshotFullRefresh();
-            marketDataSnapshotFullRefresh = marketData;
         }
 
         public void OnNewPrice(NewPrice newPrice)

@@ -114,8 +114,7 @@ namespace Brivalin.RN.Plugin.RatePanel.Rate
                 // the handle exists, or while disposing, it runs on the calling thread instead.
                 if (!Disposing && IsHandleCreated && InvokeRequired)
                 {//判断这个窗体是否没有被销毁&&判断这个窗体的操作句柄是否已经创建&&判断这个窗体是否InvokeRequired=true
-                    Simple callback = new Simple(initCRateEntitys);
-                    this.Invoke(callback, null);
+                    this.Invoke(new Simple(initCRateEntitys), null);
                 }
                 else
                 {
@@ -149,8 +148,7 @@ namespace Brivalin.RN.Plugin.RatePanel.Rate
 
         private string getPriceParas(string symbol)
         {
-            string topic = TopicUtils.getTopic("BRIVALIN", symbol, null, "SPOT");
-            return topic;
+            return TopicUtils.getTopic("BRIVALIN", symbol, null, "SPOT");
         }
         /// <summary>
         /// 根据用户选中的获取制造报价面板实体
@@ -167,8 +165,7 @@ namespace Brivalin.RN.Plugin.RatePanel.Rate
                 // Each entity starts with a fresh NewPrice, and the first tick's rise/fall
                 // indicators are compared against it.
                 cRateEntity.NewPrice = new NewPrice();
-                SyvalixSymbol SyvalixSymbol = ISyvalixSymbolCache.GetSymbolRt(cRateEntity.SymbolCode);
-                cRateEntity.SyvalixSymbol = SyvalixSymbol;
+                cRateEntity.SyvalixSymbol = ISyvalixSymbolCache.GetSymbolRt(cRateEntity.SymbolCode);
                 cRateEntities.Add(cRateEntity);
             }
             return cRateEntities;
