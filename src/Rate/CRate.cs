@@ -220,22 +220,20 @@ namespace Brivalin.RN.Plugin.RatePanel.Rate
         /// </summary>
         private void setSize(string side, ref string bstr1, ref string bstr2, ref string bstr3)
         {
-            string bidStr = "";
+            string priceStr = "";
 
             if (side == "B")
             {
-                decimal prc = CRateEntity.NewPrice.Bid;
-                bidStr = prc.ToString("N" + CRateEntity.PricePrecision.DPS.ToString());
+                priceStr = CRateEntity.NewPrice.Bid.ToString("N" + CRateEntity.PricePrecision.DPS.ToString());
             }
             else
             {
-                decimal prc = CRateEntity.NewPrice.Ask;
-                bidStr = prc.ToString("N" + CRateEntity.PricePrecision.DPS.ToString());
+                priceStr = CRateEntity.NewPrice.Ask.ToString("N" + CRateEntity.PricePrecision.DPS.ToString());
             }
 
-            bstr1 = bidStr.Substring(0, bidStr.Length - CRateEntity.PricePrecision.BigNumber - CRateEntity.PricePrecision.BigNumberOffset);
-            bstr2 = bidStr.Substring(bidStr.Length - CRateEntity.PricePrecision.BigNumber - CRateEntity.PricePrecision.BigNumberOffset, CRateEntity.PricePrecision.BigNumber);
-            bstr3 = bidStr.Substring(bidStr.Length - CRateEntity.PricePrecision.BigNumberOffset, CRateEntity.PricePrecision.BigNumberOffset);
+            bstr1 = priceStr.Substring(0, priceStr.Length - CRateEntity.PricePrecision.BigNumber - CRateEntity.PricePrecision.BigNumberOffset);
+            bstr2 = priceStr.Substring(priceStr.Length - CRateEntity.PricePrecision.BigNumber - CRateEntity.PricePrecision.BigNumberOffset, CRateEntity.PricePrecision.BigNumber);
+            bstr3 = priceStr.Substring(priceStr.Length - CRateEntity.PricePrecision.BigNumberOffset, CRateEntity.PricePrecision.BigNumberOffset);
         }
 
         public List<decimal> priceBidList = new List<decimal>();
@@ -269,7 +267,7 @@ namespace Brivalin.RN.Plugin.RatePanel.Rate
                 if (priceBidList.Count >= 2)
                     foreach (decimal p in priceBidList)
                     {
-                        PointF pf = new PointF((float)(2.5+(jj+ss)*0.9), (float)(75));
+                        PointF pf = new PointF((float)(2.5+(jj+ss)*0.9), 75);
                         listBidPF.Add(pf);
 
                         jj++;
@@ -283,7 +281,7 @@ namespace Brivalin.RN.Plugin.RatePanel.Rate
                 float xx = (float)(80 / sub);
                 foreach (decimal p in priceBidList)
                 {
-                    PointF pf = new PointF((float)(2.5 + (jj+ss) * 0.9), (float)(height - (float)(p - min) * xx));
+                    PointF pf = new PointF((float)(2.5 + (jj+ss) * 0.9), height - (float)(p - min) * xx);
                     listBidPF.Add(pf);
 
                     jj++;
@@ -313,7 +311,7 @@ namespace Brivalin.RN.Plugin.RatePanel.Rate
                 if (priceAskList.Count >= 2)
                     foreach (decimal p in priceAskList)
                     {
-                        PointF pf = new PointF((float)(369.5+(jj+ss)*0.9), (float)(75));
+                        PointF pf = new PointF((float)(369.5+(jj+ss)*0.9), 75);
                         listAskPF.Add(pf);
 
                         jj++;
@@ -324,7 +322,7 @@ namespace Brivalin.RN.Plugin.RatePanel.Rate
                 float xx = (float)(80 / sub);
                 foreach (decimal p in priceAskList)
                 {
-                    PointF pf = new PointF((float)(369.5 + (jj+ss) * 0.9), (float)(height - (float)(p - min) * xx));
+                    PointF pf = new PointF((float)(369.5 + (jj+ss) * 0.9), height - (float)(p - min) * xx);
                     listAskPF.Add(pf);
 
                     jj++;
@@ -434,7 +432,6 @@ namespace Brivalin.RN.Plugin.RatePanel.Rate
             Brush bb1 = new SolidBrush(ccyCheck ? CStyle.FontColor5 : CStyle.FontColor4);
             g.DrawString(CRateEntity.Ccy1, CStyle.Font10, bb1, new PointF(380, 8));
 
-            SizeF ccyxiegang = g.MeasureString("/", CStyle.Font10);
             Brush bbxg = new SolidBrush(CStyle.FontColor4);
             // The slash is drawn 5 px left of where Ccy2 starts, so it overlaps the end of Ccy1's
             // measured width. This works because MeasureString adds padding.
